@@ -124,7 +124,7 @@ namespace 批量搜索大师
             this.btn_copy.Text = "复制到...";
             this.toolTip1.SetToolTip(this.btn_copy, "将选中的项复制到目标文件夹内");
             this.btn_copy.UseVisualStyleBackColor = true;
-            this.btn_copy.Click += new System.EventHandler(this.btn_copy_Click);
+            this.btn_copy.Click += new System.EventHandler(this.复制到ToolStripMenuItem_Click);
             this.btn_clip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_clip.Location = new System.Drawing.Point(82, 35);
             this.btn_clip.Name = "btn_clip";
@@ -644,6 +644,7 @@ namespace 批量搜索大师
             this.访问ToolStripMenuItem.Name = "访问ToolStripMenuItem";
             this.访问ToolStripMenuItem.Size = new System.Drawing.Size(142, 22);
             this.访问ToolStripMenuItem.Text = "下载最新版本";
+            this.访问ToolStripMenuItem.Click += new System.EventHandler(this.访问ToolStripMenuItem_Click);
             this.帮助ToolStripMenuItem.Name = "帮助ToolStripMenuItem";
             this.帮助ToolStripMenuItem.Size = new System.Drawing.Size(142, 22);
             this.帮助ToolStripMenuItem.Text = "问题与帮助";

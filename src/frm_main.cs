@@ -1,5 +1,6 @@
 #region 引用命名空间
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
@@ -237,6 +238,9 @@ namespace 批量搜索大师
         private void btn_stop_Click(object sender, System.EventArgs e)
         {
         }
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+        }
         #endregion
         #region 复位键
         /// <summary>
@@ -424,13 +428,39 @@ namespace 批量搜索大师
                         // DirectoryInfo.Name gives the last path segment, which is the file name
                         // here. The copy goes straight into the target folder under the same name.
                         string m = copy +"\\"+di.Name ;
-                        // Overwrite is false, so an existing file of the same name throws. The
-                        // outer catch then stops the loop, and no later checked file is copied.
-                        File.Copy(listView1.Items[i].SubItems[0].Text, m, false);                       
+                        // Overwrite is true, so a file of the same name in the target is replaced
+                        // and every checked file reaches the target. 剪切到 then deletes the original.
+                        File.Copy(listView1.Items[i].SubItems[0].Text, m, true);                       
+                        if (sender == btn_clip)
+                        {
+                            File.Delete(listView1.Items[i].SubItems[0].Text);
+                        }
                     }
                 }
             }
              catch { }
+        }
+        /// <summary>
+        /// 剪切到:与复制到相同,复制后删除原文件
+        /// </summary>
+        private void btn_clip_Click(object sender, EventArgs e)
+        {
+            复制到ToolStripMenuItem_Click(sender, e);
+        }
+        #endregion
+        #region 删除选中项
+        /// <summary>
+        /// 从结果列表中删除选中的项,磁盘上的文件不动
+        /// </summary>
+        private void 删除ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            for (int i = listView1.Items.Count - 1; i >= 0; i--)
+            {
+                if (listView1.Items[i].Checked)
+                {
+                    listView1.Items.RemoveAt(i);
+                }
+            }
         }
         #endregion
         #region 线程内容（搜索）
@@ -445,6 +475,73 @@ namespace 批量搜索大师
                 System.Windows.Forms.MethodInvoker Myinvoke = new System.Windows.Forms.MethodInvoker(this.Search);//声明委托变量，将事件方法赋值给委托
                 this.BeginInvoke(Myinvoke); //委托接管线程
                 #endregion
+        }
+        /// <summary>
+        /// 搜索:在各个范围内找出文件名含有关键字的文件,以完整路径列出
+        /// </summary>
+        private void Search()
+        {
+            string[] keys = txt_key.Text.Split(ge, StringSplitOptions.RemoveEmptyEntries);
+            // 全部 lists the subfolders too, 单一 only the top folders, in slot order.
+            List<string> files = new List<string>();
+            foreach (string fw in new string[] { fw_1, fw_2, fw_3, fw_4, fw_5, fw_6, fw_7, fw_8, fw_9, fw_10, fw_11, fw_12 })
+            {
+                if (fw != null)
+                {
+                    ListFiles(fw, rbt_a.Checked, files);
+                }
+            }
+            HashSet<string> listed = new HashSet<string>();
+            foreach (ListViewItem item in listView1.Items)
+            {
+                listed.Add(item.Text);
+            }
+            int before = listView1.Items.Count;
+            for (int k = 0; k < keys.Length; k++)
+            {
+                foreach (string file in files)
+                {
+                    // Names compare with case ignored, as Windows names do.
+                    if (Path.GetFileName(file).IndexOf(keys[k], StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        // A path already in the list is not added again.
+                        if (listed.Add(file))
+                        {
+                            listView1.Items.Add(file);
+                        }
+                        // 单一 takes the first file found for each keyword.
+                        if (!rbt_a.Checked)
+                        {
+                            break;
+                        }
+                    }
+                }
+                prgBar.Value = (k + 1) * prgBar.Maximum / keys.Length;
+            }
+            label_zd.Text = "找到 " + (listView1.Items.Count - before).ToString() + " 个文件";
+            label_zj.Text = "总计 " + listView1.Items.Count.ToString() + " 个文件";
+        }
+        /// <summary>
+        /// 列出文件夹内的文件,sub为真时包含子文件夹
+        /// </summary>
+        private void ListFiles(string path, bool sub, List<string> files)
+        {
+            // A folder that can't be read is passed over, and the search goes on.
+            try
+            {
+                string[] names = Directory.GetFiles(path);
+                // Sorted by name, the order in which Windows lists a folder.
+                Array.Sort(names, StringComparer.OrdinalIgnoreCase);
+                files.AddRange(names);
+                if (sub)
+                {
+                    foreach (string dir in Directory.GetDirectories(path))
+                    {
+                        ListFiles(dir, sub, files);
+                    }
+                }
+            }
+            catch { }
         }
         #endregion
         #region //panel单击函数
@@ -507,9 +604,9 @@ namespace 批量搜索大师
                 fw_1 = folderBrowserDialog1.SelectedPath;
                 ck_1.CheckState = CheckState.Checked;
                 lab_1.Text = "■";
-                // Choosing a folder raises rank only up to 4. rank serves only as a nonzero test
-                // before searching, so this cap does not limit the twelve slots.
-                if (rank < 4)
+                // Choosing a folder raises rank up to the twelve slots. rank serves only as a
+                // nonzero test before searching.
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -542,7 +639,7 @@ namespace 批量搜索大师
                 fw_2 = folderBrowserDialog1.SelectedPath;
                 ck_2.CheckState = CheckState.Checked;
                 lab_2.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -574,7 +671,7 @@ namespace 批量搜索大师
                 fw_3 = folderBrowserDialog1.SelectedPath;
                 ck_3.CheckState = CheckState.Checked;
                 lab_3.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -606,7 +703,7 @@ namespace 批量搜索大师
                 fw_4 = folderBrowserDialog1.SelectedPath;
                 ck_4.CheckState = CheckState.Checked;
                 lab_4.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -638,7 +735,7 @@ namespace 批量搜索大师
                 fw_5 = folderBrowserDialog1.SelectedPath;
                 ck_5.CheckState = CheckState.Checked;
                 lab_5.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -670,7 +767,7 @@ namespace 批量搜索大师
                 fw_6 = folderBrowserDialog1.SelectedPath;
                 ck_6.CheckState = CheckState.Checked;
                 lab_6.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -702,7 +799,7 @@ namespace 批量搜索大师
                 fw_7 = folderBrowserDialog1.SelectedPath;
                 ck_7.CheckState = CheckState.Checked;
                 lab_7.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -734,7 +831,7 @@ namespace 批量搜索大师
                 fw_8 = folderBrowserDialog1.SelectedPath;
                 ck_8.CheckState = CheckState.Checked;
                 lab_8.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -766,7 +863,7 @@ namespace 批量搜索大师
                 fw_9 = folderBrowserDialog1.SelectedPath;
                 ck_9.CheckState = CheckState.Checked;
                 lab_9.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -798,7 +895,7 @@ namespace 批量搜索大师
                 fw_10 = folderBrowserDialog1.SelectedPath;
                 ck_10.CheckState = CheckState.Checked;
                 lab_10.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -830,7 +927,7 @@ namespace 批量搜索大师
                 fw_11 = folderBrowserDialog1.SelectedPath;
                 ck_11.CheckState = CheckState.Checked;
                 lab_11.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -862,7 +959,7 @@ namespace 批量搜索大师
                 fw_12 = folderBrowserDialog1.SelectedPath;
                 ck_12.CheckState = CheckState.Checked;
                 lab_12.Text = "■";
-                if (rank < 4)
+                if (rank < 12)
                 {
                     rank++;
                 }
@@ -1166,7 +1263,7 @@ namespace 批量搜索大师
                 f_xz = Convert.ToInt32(f[0].Substring(5, 1));
       
                 // An empty field means the slot was unset when the line was saved. Every slot here
-                // increments rank without the cap of 4 that the browse buttons use.
+                // increments rank, as the browse buttons do.
                 if (f[1] != "")
                 {
                     fw_1 = f[1];
