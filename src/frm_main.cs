@@ -210,8 +210,9 @@ namespace 批量搜索大师
             #region //权限申明
             ///权限申明
             TokPriv1Luid tp;
-            // This enables the shutdown privilege on this process's token. None of the three API
-            // return values is checked, so a failure continues silently into the search.
+            // This enables the shutdown privilege on this process's token, then closes the token.
+            // None of the API return values is checked, so a failure continues silently into the
+            // search.
             IntPtr hproc = GetCurrentProcess();
             IntPtr htok = IntPtr.Zero;
             OpenProcessToken(hproc, TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref htok);
@@ -220,6 +221,7 @@ namespace 批量搜索大师
             tp.Attr = SE_PRIVILEGE_ENABLED;
             LookupPrivilegeValue(null, SE_SHUTDOWN_NAME, ref tp.Luid);
             AdjustTokenPrivileges(htok, false, ref tp, 0, IntPtr.Zero, IntPtr.Zero);
+            CloseHandle(htok);
             #endregion
             /*********************************************************************************************************
              * 线程
@@ -418,6 +420,7 @@ namespace 批量搜索大师
                    MessageBox.Show("当前没有要操作的文件", "您好");
                     return; 
                 }
+                string err = "";
                 for (int i = 0; i < listView1.Items.Count; i++)
                 {
                     if (listView1.Items[i].Checked)
@@ -428,14 +431,26 @@ namespace 批量搜索大师
                         // DirectoryInfo.Name gives the last path segment, which is the file name
                         // here. The copy goes straight into the target folder under the same name.
                         string m = copy +"\\"+di.Name ;
-                        // Overwrite is true, so a file of the same name in the target is replaced
-                        // and every checked file reaches the target. 剪切到 then deletes the original.
-                        File.Copy(listView1.Items[i].SubItems[0].Text, m, true);                       
-                        if (sender == btn_clip)
+                        // Overwrite is false, so a file of the same name in the target is kept.
+                        // A file that fails is named in the message at the end and the loop goes
+                        // on. 剪切到 deletes an original only after its copy succeeded.
+                        try
                         {
-                            File.Delete(listView1.Items[i].SubItems[0].Text);
+                            File.Copy(listView1.Items[i].SubItems[0].Text, m, false);
+                            if (sender == btn_clip)
+                            {
+                                File.Delete(listView1.Items[i].SubItems[0].Text);
+                            }
+                        }
+                        catch (System.Exception ex)
+                        {
+                            err += ex.Message + "\n";
                         }
                     }
+                }
+                if (err != "")
+                {
+                    MessageBox.Show(err, "您好");
                 }
             }
              catch { }
@@ -584,9 +599,10 @@ namespace 批量搜索大师
             // The settings line is rebuilt from the first six characters of the old first line
             // plus the twelve current folders. A null folder concatenates as an empty string, so
             // an emptied slot loads back as "" and is skipped. The file is read first so the
-            // option flags survive the rewrite. A missing file, or a first line shorter than six
-            // characters, throws here and nothing is written.
-            sw.WriteLine(str.Substring(0,6)+";"
+            // option flags survive the rewrite. An empty or short first line is filled up with
+            // the default digit 0, so the folders are still written. A missing file throws at
+            // the reader above, before anything is written.
+            sw.WriteLine((str + "000000").Substring(0,6)+";"
             + fw_1+";"+ fw_2+";"+ fw_3+";"+ fw_4+";"+ fw_5+";"+ fw_6+";"+ fw_7+";"+ fw_8+";"
             + fw_9+";"+ fw_10+";"+ fw_11+";"+ fw_12
             );
@@ -986,9 +1002,10 @@ namespace 批量搜索大师
         #region 取消选择
         private void ck_1_CheckedChanged(object sender, EventArgs e)
         {
-            // Only unchecking acts here: the slot is cleared, its tooltip reset and rank lowered,
-            // never below 0. Checking the box by hand does not restore a folder.
-            if (!ck_1.Checked)
+            // Only unchecking a slot that holds a folder acts here: the slot is cleared, its
+            // tooltip reset and rank lowered, never below 0. Checking the box by hand does not
+            // restore a folder, and unchecking an empty slot leaves rank as it is.
+            if (!ck_1.Checked && fw_1 != null)
             {
                 fw_1 = null;
                 this.toolTip1.SetToolTip(this.bt_1, "最多同时支持12个文件夹搜索");
@@ -1002,7 +1019,7 @@ namespace 批量搜索大师
 
         private void ck_2_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_2.Checked)
+            if (!ck_2.Checked && fw_2 != null)
             {
                 fw_2 = null;
                 this.toolTip1.SetToolTip(this.bt_2, "最多同时支持12个文件夹搜索");
@@ -1016,7 +1033,7 @@ namespace 批量搜索大师
 
         private void ck_3_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_3.Checked)
+            if (!ck_3.Checked && fw_3 != null)
             {
                 fw_3 = null;
                 this.toolTip1.SetToolTip(this.bt_3, "最多同时支持12个文件夹搜索");
@@ -1030,7 +1047,7 @@ namespace 批量搜索大师
 
         private void ck_4_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_4.Checked)
+            if (!ck_4.Checked && fw_4 != null)
             {
                 fw_4 = null;
                 this.toolTip1.SetToolTip(this.bt_4, "最多同时支持12个文件夹搜索");
@@ -1044,7 +1061,7 @@ namespace 批量搜索大师
 
         private void ck_5_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_5.Checked)
+            if (!ck_5.Checked && fw_5 != null)
             {
                 fw_5 = null;
                 this.toolTip1.SetToolTip(this.bt_5, "最多同时支持12个文件夹搜索");
@@ -1058,7 +1075,7 @@ namespace 批量搜索大师
 
         private void ck_6_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_6.Checked)
+            if (!ck_6.Checked && fw_6 != null)
             {
                 fw_6 = null;
                 this.toolTip1.SetToolTip(this.bt_6, "最多同时支持12个文件夹搜索");
@@ -1072,7 +1089,7 @@ namespace 批量搜索大师
 
         private void ck_7_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_7.Checked)
+            if (!ck_7.Checked && fw_7 != null)
             {
                 fw_7 = null;
                 this.toolTip1.SetToolTip(this.bt_7, "最多同时支持12个文件夹搜索");
@@ -1086,7 +1103,7 @@ namespace 批量搜索大师
 
         private void ck_8_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_8.Checked)
+            if (!ck_8.Checked && fw_8 != null)
             {
                 fw_8 = null;
                 this.toolTip1.SetToolTip(this.bt_8, "最多同时支持12个文件夹搜索");
@@ -1100,7 +1117,7 @@ namespace 批量搜索大师
 
         private void ck_9_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_9.Checked)
+            if (!ck_9.Checked && fw_9 != null)
             {
                 fw_9 = null;
                 this.toolTip1.SetToolTip(this.bt_9, "最多同时支持12个文件夹搜索");
@@ -1114,7 +1131,7 @@ namespace 批量搜索大师
 
         private void ck_10_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_10.Checked)
+            if (!ck_10.Checked && fw_10 != null)
             {
                 fw_10 = null;
                 this.toolTip1.SetToolTip(this.bt_10, "最多同时支持12个文件夹搜索");
@@ -1128,7 +1145,7 @@ namespace 批量搜索大师
 
         private void ck_11_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_11.Checked)
+            if (!ck_11.Checked && fw_11 != null)
             {
                 fw_11 = null;
                 this.toolTip1.SetToolTip(this.bt_11, "最多同时支持12个文件夹搜索");
@@ -1142,7 +1159,7 @@ namespace 批量搜索大师
 
         private void ck_12_CheckedChanged(object sender, EventArgs e)
         {
-            if (!ck_12.Checked)
+            if (!ck_12.Checked && fw_12 != null)
             {
                 fw_12 = null;
                 this.toolTip1.SetToolTip(this.bt_12, "最多同时支持12个文件夹搜索");

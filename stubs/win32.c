@@ -12,6 +12,8 @@ int OpenProcessToken(void *process, int access, void **token)
     return 1;
 }
 
+int CloseHandle(void *handle) { return 1; }
+
 int LookupPrivilegeValue(const char *host, const char *name, int64_t *luid)
 {
     *luid = 0;

@@ -58,7 +58,7 @@ namespace 批量搜索大师
         }
 
         [Fact]
-        public void CopyPutsEveryCheckedFileIntoTheTargetThoughNamesClash()
+        public void CopyPutsEveryCheckedFileIntoTheTargetAndNamesAClash()
         {
             Ui.Run(() =>
             {
@@ -68,7 +68,7 @@ namespace 批量搜索大师
                 form.Browse("btn_mub", target);
                 Assert.Equal(target, form.Get<TextBox>("txt_mub").Text);
                 Check(form, 0, 1, 2, 3);
-                form.Press("btn_copy");
+                Assert.Contains(target + "/a.txt", Ui.Dialog(() => form.Press("btn_copy")));
                 Assert.Equal(new[] { "a.txt", "b.txt", "c.txt" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n).ToArray());
                 Assert.True(File.Exists(a + "/a.txt"));
 
@@ -85,13 +85,14 @@ namespace 批量搜索大师
         {
             Ui.Run(() =>
             {
-                string a = Ui.Tree("a.txt", "b.txt"), target = Ui.Tree();
-                frm_main form = Searched("txt", a);
+                string a = Ui.Tree("a.txt", "b.txt"), b = Ui.Tree("b.txt"), target = Ui.Tree();
+                frm_main form = Searched("txt", a, b);
                 form.Browse("btn_mub", target);
-                Check(form, 1);
-                form.Press("btn_clip");
+                Check(form, 1, 2);
+                Assert.NotNull(Ui.Dialog(() => form.Press("btn_clip")));
                 Assert.Equal("b.txt", File.ReadAllText(target + "/b.txt"));
                 Assert.False(File.Exists(a + "/b.txt"));
+                Assert.True(File.Exists(b + "/b.txt"));
                 Assert.True(File.Exists(a + "/a.txt"));
                 Assert.False(File.Exists(target + "/a.txt"));
             });

@@ -77,6 +77,8 @@ namespace 批量搜索大师
                     form.Get<CheckBox>("ck_" + i).Checked = false;
                 }
                 Assert.Equal("□", form.Get<Label>("lab_1").Text);
+                form.Get<CheckBox>("ck_6").Checked = true;
+                form.Get<CheckBox>("ck_6").Checked = false;
 
                 Assert.Null(Ui.Dialog(() => form.Search("x")));
                 Assert.Equal(new[] { folders[4] + "/x5.txt" }, form.Items().ToArray());
