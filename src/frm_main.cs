@@ -425,7 +425,6 @@ namespace 批量搜索大师
                 {
                     if (listView1.Items[i].Checked)
                     {
-                        FileInfo fi = new FileInfo(listView1.Items[i].SubItems[0].Text);
                         DirectoryInfo di = new DirectoryInfo(listView1.Items[i].SubItems[0].Text);
 
                         // DirectoryInfo.Name gives the last path segment, which is the file name
