@@ -1185,9 +1185,9 @@ namespace 批量搜索大师
         /// Both halves are cast through uint so that a negative low word does not sign-extend over
         /// the high word. For example, high 1 and low 2 give 0x0000000100000002.
         /// </summary>
-        private static long ToLong(int height, int low)
+        private static long ToLong(int high, int low)
         {
-            long l = (uint)height;
+            long l = (uint)high;
             l <<= 32;
             l = l | (uint)low;
             return l;
